@@ -42,8 +42,10 @@ namespace QUANOTIA.project
                 DatabaseDataGridView.Rows.Add(db.Name, db.Comment, (DatabaseDataGridView.Columns[2] as DataGridViewComboBoxColumn).Items[(int)db.CollationTyp].ToString(), "Bearbeiten", "Erstellen");
             }
             // Subscribed only after the initial rows are in, so loading the existing databases
-            // does not insert duplicate entries into dbList.
+            // does not insert duplicate entries into dbList, nor lose any of them.
             DatabaseDataGridView.RowsAdded += new DataGridViewRowsAddedEventHandler(DatabaseDataGridView_RowsAdded);
+            DatabaseDataGridView.UserAddedRow += new DataGridViewRowEventHandler(DatabaseDataGridView_UserAddedRow);
+            DatabaseDataGridView.RowsRemoved += new DataGridViewRowsRemovedEventHandler(DatabaseDataGridView_RowsRemoved);
             this.ProjectChange += new EventHandler<ProjectChangeEventArgs>(Project_Change);
         }
         #endregion
@@ -146,6 +148,15 @@ namespace QUANOTIA.project
         }
         #endregion
 
+        #region DatabaseDataGridView_UserAddedRow
+        private void DatabaseDataGridView_UserAddedRow(object sender, DataGridViewRowEventArgs e)
+        {
+            // Mono's grid raises no RowsAdded for a row typed into the new row.
+            if (dbList.Count < DatabaseDataGridView.Rows.Count - 1)
+                DatabaseDataGridView_RowsAdded(sender, new DataGridViewRowsAddedEventArgs(DatabaseDataGridView.Rows.Count - 1, 1));
+        }
+        #endregion
+
         #region DatabaseDataGridView_RowsRemoved
         private void DatabaseDataGridView_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
@@ -237,7 +248,6 @@ namespace QUANOTIA.project
             this.DatabaseDataGridView.Size = new System.Drawing.Size(832, 253);
             this.DatabaseDataGridView.TabIndex = 0;
             this.DatabaseDataGridView.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.DatabaseDataGridView_CellContentClick);
-            this.DatabaseDataGridView.RowsRemoved += new System.Windows.Forms.DataGridViewRowsRemovedEventHandler(this.DatabaseDataGridView_RowsRemoved);
             // 
             // NameColumn
             // 

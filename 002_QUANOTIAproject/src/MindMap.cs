@@ -13,7 +13,7 @@ namespace QUANOTIA.project
         public string           Path { get; set; }
         public string           Title { get; set; }
         public List<Arm>        Arms = new List<Arm>();
-        public Color            BackColor { get; set; }
+        public System.Drawing.Color BackColor { get; set; }
         public Point            DrawPoint { get; set; }
 
         /// <summary>

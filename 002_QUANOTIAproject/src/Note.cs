@@ -15,7 +15,7 @@ namespace QUANOTIA.project
                                                                                     Wird automatisch gesetzt.*/
         public ID NoteId { get; set; } /*Zugehoerigkeit zu Dokumenten,Ansicht,Storage(Datenbanksicht)*/
         public byte Priority { get; set; } /*Hier soll die Priorität von 1 bis 3 gespeichert werden*/
-        public Color NoteColor { get; set; } /*Farbe der Notiz die an Priorität anpassbar ist*/
+        public System.Drawing.Color NoteColor { get; set; } /*Farbe der Notiz die an Priorität anpassbar ist*/
         public string Header { get; set; }  /*Ueberschrift*/
         public string Content { get; set; } /*Hauptinhalt*/
         public DateTime CreateDateTime { get; set; }

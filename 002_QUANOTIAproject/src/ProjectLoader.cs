@@ -1,7 +1,6 @@
 using System.IO;
 using System.Windows.Forms;
 using QUANOTIA.project.IO;
-using QUANOTIA.project.Data;
 
 
 namespace QUANOTIA.project {
