@@ -185,9 +185,9 @@ namespace QUANOTIA.Editor
         public NoteControl()
         {
             InitializeComponent();
-            // (-1, -1) marks "no drag in progress." LastResizeMovePoint starts at (0, 0), so its
-            // first pressed move already raises a resize.
+            // (-1, -1) marks "no drag in progress" for moving and resizing alike.
             LastMovePoint = new Point(-1, -1);
+            LastResizeMovePoint = new Point(-1, -1);
         }
 
         private void UserControl_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)

@@ -62,8 +62,7 @@ namespace QUANOTIA.Editor.Syntax
 		
 		/// <summary>
 		/// Scans [start, stop) and colours strings, Perl heredocs, comments, digits and keywords.
-		/// The open-ended cases select (start + stop) - pos characters, which reaches stop only
-		/// when start is 0.
+		/// The open-ended cases select stop - pos characters, up to the end of the range.
 		/// </summary>
 		private void BackgroundHighlighting(RichTextBox rtb, ScriptLanguage lang, int start, int stop)
 		{
@@ -92,7 +91,7 @@ namespace QUANOTIA.Editor.Syntax
 					// With no closing quote, everything from the quote to the end of the range
 					// takes the string colour and scanning stops.
 					if (pos2 == -1) {
-						rtb.Select( pos, (start + stop) - pos );
+						rtb.Select( pos, stop - pos );
 						rtb.SelectionColor = (
 								lang == ScriptLanguage.PHP		? Color.FromArgb( 0x000000FF ) :
 								lang == ScriptLanguage.Perl		? Color.FromArgb( 0x00FF0000 ) :
@@ -113,7 +112,7 @@ namespace QUANOTIA.Editor.Syntax
 					// EOF, so the selection adds 3 to cover that terminator.
 					pos2 = rtb.Text.IndexOf("EOF", pos + 8);
 					if (pos2 == -1) {
-						rtb.Select( pos, (start + stop) - pos );
+						rtb.Select( pos, stop - pos );
 						rtb.SelectionColor = Color.FromArgb( 0x00CC0000 );
 						rtb.SelectionFont = new Font( rtb.SelectionFont, FontStyle.Italic );
 						return;
@@ -128,7 +127,7 @@ namespace QUANOTIA.Editor.Syntax
 					// is skipped.
 					pos2 = rtb.Text.IndexOf('\n', pos);
 					if (pos2 == -1) {
-						rtb.Select( pos, (start + stop) - pos );
+						rtb.Select( pos, stop - pos );
 						rtb.SelectionColor = Color.FromArgb( 0x00666666 );
 						rtb.SelectionFont = new Font( rtb.SelectionFont, FontStyle.Italic );
 						return;
@@ -142,7 +141,7 @@ namespace QUANOTIA.Editor.Syntax
 					if (rtb.Text[pos+1] == '/' || rtb.Text[pos+1] == '*') {
 						pos2 = (rtb.Text[pos+1] == '/' ? rtb.Text.IndexOf('\n', pos) : rtb.Text.IndexOf("*/", pos+1));
 						if (pos2 == -1) {
-							rtb.Select( pos, (start + stop) - pos );
+							rtb.Select( pos, stop - pos );
 							rtb.SelectionColor = (lang == ScriptLanguage.JavaScript ? Color.FromArgb( 0x00666666 ) : Color.FromArgb( 0x00006600 ));
 							rtb.SelectionFont = new Font( rtb.SelectionFont, FontStyle.Italic );
 							return;
