@@ -10,7 +10,7 @@ using Xunit;
 
 public class FormTests
 {
-    static T Find<T>(Control form, string name) where T : Control
+    public static T Find<T>(Control form, string name) where T : Control
     {
         return (T)form.Controls.Find(name, true)[0];
     }

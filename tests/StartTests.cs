@@ -35,7 +35,7 @@ public class StartTests
         });
         Modal.Answer(Item(form, "DatabaseMenuItem").PerformClick, f =>
         {
-            var grid = (DataGridView)f.Controls.Find("DatabaseDataGridView", true)[0];
+            var grid = FormTests.Find<DataGridView>(f, "DatabaseDataGridView");
             FormTests.Type(grid, 0, 0, "laden");
             FormTests.Type(grid, 2, 0, "neu");
             f.DialogResult = DialogResult.OK;
@@ -74,7 +74,7 @@ public class StartTests
         File.WriteAllText(file, "#kopf { color: red; }");
         var form = new MainForm(new string[0]);
         form.OpenEditorFile(file);
-        var box = (RichTextBox)form.Controls.Find("EditorBox", true)[0];
+        var box = FormTests.Find<RichTextBox>(form, "EditorBox");
         Assert.Equal("#kopf { color: red; }", box.Text);
         box.Select(0, 1);
         Assert.Equal(0x339933, box.SelectionColor.ToArgb() & 0xFFFFFF);

@@ -11,11 +11,6 @@ using Xunit;
 
 public class SubProgramTests
 {
-    static T Find<T>(Control form, string name) where T : Control
-    {
-        return (T)form.Controls.Find(name, true)[0];
-    }
-
     static string Sha(string password)
     {
         using (SHA1 sha = SHA1.Create())
@@ -28,26 +23,26 @@ public class SubProgramTests
         string dir = ProjectTests.NewFolder();
         var form = new HtaccessGeneratorForm();
         form.Show();
-        Find<TextBox>(form, "Block404Value").Text = "/fehler.html";
-        Find<RadioButton>(form, "Block500Text").Checked = true;
-        Find<TextBox>(form, "Block500Value").Text = "Serverfehler";
-        Find<TextBox>(form, "BlockForbiddenValue").Lines = new[] { "192.0.2.7", "", "spam.example" };
-        Find<RadioButton>(form, "BlockCgiForbidden").Checked = true;
-        Find<RadioButton>(form, "BlockViewNoView").Checked = true;
-        Find<CheckBox>(form, "BlockCodingUse").Checked = true;
-        Find<TextBox>(form, "BlockCodingNameValue").Text = "Intern";
-        Find<TextBox>(form, "BlockCodingPathValue").Text = "/srv/www/";
-        Find<TextBox>(form, "OutputFolderValue").Text = dir;
-        Button users = Find<Button>(form, "BlockCodingUserPassword");
+        FormTests.Find<TextBox>(form, "Block404Value").Text = "/fehler.html";
+        FormTests.Find<RadioButton>(form, "Block500Text").Checked = true;
+        FormTests.Find<TextBox>(form, "Block500Value").Text = "Serverfehler";
+        FormTests.Find<TextBox>(form, "BlockForbiddenValue").Lines = new[] { "192.0.2.7", "", "spam.example" };
+        FormTests.Find<RadioButton>(form, "BlockCgiForbidden").Checked = true;
+        FormTests.Find<RadioButton>(form, "BlockViewNoView").Checked = true;
+        FormTests.Find<CheckBox>(form, "BlockCodingUse").Checked = true;
+        FormTests.Find<TextBox>(form, "BlockCodingNameValue").Text = "Intern";
+        FormTests.Find<TextBox>(form, "BlockCodingPathValue").Text = "/srv/www/";
+        FormTests.Find<TextBox>(form, "OutputFolderValue").Text = dir;
+        Button users = FormTests.Find<Button>(form, "BlockCodingUserPassword");
         int shown = 0;
-        Modal.Answer(() => { users.PerformClick(); users.PerformClick(); Find<Button>(form, "StartButton").PerformClick(); }, f =>
+        Modal.Answer(() => { users.PerformClick(); users.PerformClick(); FormTests.Find<Button>(form, "StartButton").PerformClick(); }, f =>
         {
             if (!(f is UserPasswordForm))
             {
                 f.DialogResult = DialogResult.OK;
                 return true;
             }
-            var grid = Find<DataGridView>(f, "UserPasswordDataGridView");
+            var grid = FormTests.Find<DataGridView>(f, "UserPasswordDataGridView");
             if (shown++ == 0)
             {
                 FormTests.Type(grid, 0, 0, "anna");
@@ -83,9 +78,9 @@ public class SubProgramTests
         string dir = Path.Combine(ProjectTests.NewFolder(), "fehlt");
         var form = new HtaccessGeneratorForm();
         form.Show();
-        Find<TextBox>(form, "Block404Value").Text = "/fehler.html";
-        Find<TextBox>(form, "OutputFolderValue").Text = dir;
-        Assert.Equal(1, Modal.Close(Find<Button>(form, "StartButton").PerformClick));
+        FormTests.Find<TextBox>(form, "Block404Value").Text = "/fehler.html";
+        FormTests.Find<TextBox>(form, "OutputFolderValue").Text = dir;
+        Assert.Equal(1, Modal.Close(FormTests.Find<Button>(form, "StartButton").PerformClick));
         Assert.False(Directory.Exists(dir));
         form.Close();
     }
