@@ -83,6 +83,24 @@ public class FormTests
         Assert.Equal("shop Kshop utf8_bin|blog2 Kblog utf8_bin|neu  latin1_bin|neu2  latin1_bin", string.Join("|", list.Select(d => d.Name + " " + d.Comment + " " + d.CollationTyp)));
     }
 
+    [Fact]
+    public void ChosenCollationIsHandedBack()
+    {
+        var form = new DatabaseForm { dbList = new List<Database> { new Database { Name = "shop", Comment = "", CollationTyp = Database.Collation.utf8_bin } } };
+        var seen = Listen(form);
+        Modal.Answer(() => form.ShowDialog(), f =>
+        {
+            var grid = Find<DataGridView>(f, "DatabaseDataGridView");
+            grid.CurrentCell = grid.Rows[0].Cells[2];
+            grid.BeginEdit(true);
+            ((ComboBox)grid.EditingControl).SelectedItem = "UTF-8 (Deutsch Telefonbuch)";
+            grid.EndEdit();
+            f.DialogResult = DialogResult.OK;
+            return true;
+        });
+        Assert.Equal(Database.Collation.utf8_german2_ci, ((ArrayList)seen.Single().Data).Cast<Database>().Single().CollationTyp);
+    }
+
     [Theory]
     [InlineData("", DialogResult.Yes, false)]
     [InlineData("shop", DialogResult.Yes, false)]

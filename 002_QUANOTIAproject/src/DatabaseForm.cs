@@ -35,6 +35,9 @@ namespace QUANOTIA.project
         #region DatabaseForm_Load
         private void DatabaseForm_Load(object sender, EventArgs e)
         {
+            // Mono's grid creates its binding context only when a combo cell first edits, and that
+            // rebinding removes the new row and clears the combo values; so it is made here first.
+            BindingContext = new BindingContext();
             foreach (Database db in dbList)
             {
                 // The enum value is used as an index into the combo items, so the item order must
