@@ -77,6 +77,6 @@ public class StartTests
         var box = FormTests.Find<RichTextBox>(form, "EditorBox");
         Assert.Equal("#kopf { color: red; }", box.Text);
         box.Select(0, 1);
-        Assert.Equal(0x339933, box.SelectionColor.ToArgb() & 0xFFFFFF);
+        Assert.Equal(unchecked((int)0xFF339933), box.SelectionColor.ToArgb());
     }
 }

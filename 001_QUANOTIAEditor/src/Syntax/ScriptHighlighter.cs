@@ -93,17 +93,17 @@ namespace QUANOTIA.Editor.Syntax
 					if (pos2 == -1) {
 						rtb.Select( pos, stop - pos );
 						rtb.SelectionColor = (
-								lang == ScriptLanguage.PHP		? Color.FromArgb( 0x000000FF ) :
-								lang == ScriptLanguage.Perl		? Color.FromArgb( 0x00FF0000 ) :
-								Color.FromArgb( 0x003366CC )
+								lang == ScriptLanguage.PHP		? Color.FromArgb( 0x00, 0x00, 0xFF ) :
+								lang == ScriptLanguage.Perl		? Color.FromArgb( 0xFF, 0x00, 0x00 ) :
+								Color.FromArgb( 0x33, 0x66, 0xCC )
 							);
 						return;
 					} else {
 						rtb.Select( pos, (pos2 - pos) + 1 );
 						rtb.SelectionColor = (
-								lang == ScriptLanguage.PHP		? Color.FromArgb( 0x000000FF ) :
-								lang == ScriptLanguage.Perl		? Color.FromArgb( 0x00FF0000 ) :
-								Color.FromArgb( 0x003366CC )
+								lang == ScriptLanguage.PHP		? Color.FromArgb( 0x00, 0x00, 0xFF ) :
+								lang == ScriptLanguage.Perl		? Color.FromArgb( 0xFF, 0x00, 0x00 ) :
+								Color.FromArgb( 0x33, 0x66, 0xCC )
 							);
 						pos = pos2 + 1;
 					}
@@ -113,12 +113,12 @@ namespace QUANOTIA.Editor.Syntax
 					pos2 = rtb.Text.IndexOf("EOF", pos + 8);
 					if (pos2 == -1) {
 						rtb.Select( pos, stop - pos );
-						rtb.SelectionColor = Color.FromArgb( 0x00CC0000 );
+						rtb.SelectionColor = Color.FromArgb( 0xCC, 0x00, 0x00 );
 						rtb.SelectionFont = new Font( rtb.SelectionFont, FontStyle.Italic );
 						return;
 					} else {
 						rtb.Select( pos, (pos2 - pos) + 3 );
-						rtb.SelectionColor = Color.FromArgb( 0x00CC0000 );
+						rtb.SelectionColor = Color.FromArgb( 0xCC, 0x00, 0x00 );
 						rtb.SelectionFont = new Font( rtb.SelectionFont, FontStyle.Italic );
 						pos = pos2 + 3;
 					}
@@ -128,12 +128,12 @@ namespace QUANOTIA.Editor.Syntax
 					pos2 = rtb.Text.IndexOf('\n', pos);
 					if (pos2 == -1) {
 						rtb.Select( pos, stop - pos );
-						rtb.SelectionColor = Color.FromArgb( 0x00666666 );
+						rtb.SelectionColor = Color.FromArgb( 0x66, 0x66, 0x66 );
 						rtb.SelectionFont = new Font( rtb.SelectionFont, FontStyle.Italic );
 						return;
 					} else {
 						rtb.Select( pos, pos2 - pos );
-						rtb.SelectionColor = Color.FromArgb( 0x00666666 );
+						rtb.SelectionColor = Color.FromArgb( 0x66, 0x66, 0x66 );
 						rtb.SelectionFont = new Font( rtb.SelectionFont, FontStyle.Italic );
 						pos = pos2 + 1;
 					}
@@ -142,12 +142,12 @@ namespace QUANOTIA.Editor.Syntax
 						pos2 = (rtb.Text[pos+1] == '/' ? rtb.Text.IndexOf('\n', pos) : rtb.Text.IndexOf("*/", pos+1));
 						if (pos2 == -1) {
 							rtb.Select( pos, stop - pos );
-							rtb.SelectionColor = (lang == ScriptLanguage.JavaScript ? Color.FromArgb( 0x00666666 ) : Color.FromArgb( 0x00006600 ));
+							rtb.SelectionColor = (lang == ScriptLanguage.JavaScript ? Color.FromArgb( 0x66, 0x66, 0x66 ) : Color.FromArgb( 0x00, 0x66, 0x00 ));
 							rtb.SelectionFont = new Font( rtb.SelectionFont, FontStyle.Italic );
 							return;
 						} else {
 							rtb.Select( pos, (pos2 - pos) + (rtb.Text[pos+1] == '/' ? 0 : 1) );
-							rtb.SelectionColor = (lang == ScriptLanguage.JavaScript ? Color.FromArgb( 0x00666666 ) : Color.FromArgb( 0x00006600 ));
+							rtb.SelectionColor = (lang == ScriptLanguage.JavaScript ? Color.FromArgb( 0x66, 0x66, 0x66 ) : Color.FromArgb( 0x00, 0x66, 0x00 ));
 							rtb.SelectionFont = new Font( rtb.SelectionFont, FontStyle.Italic );
 							pos = pos2 + (rtb.Text[pos+1] == '/' ? 0 : 1);
 						}
@@ -158,7 +158,7 @@ namespace QUANOTIA.Editor.Syntax
 				} else if (Char.IsNumber( rtb.Text[pos] )) {
 					// Each digit is coloured on its own, so 123 takes three passes.
 					rtb.Select( pos, 1 );
-					rtb.SelectionColor = (lang != ScriptLanguage.JavaScript ? Color.FromArgb( 0x00CC66CC ) : Color.FromArgb( 0x00CC0000 ));
+					rtb.SelectionColor = (lang != ScriptLanguage.JavaScript ? Color.FromArgb( 0xCC, 0x66, 0xCC ) : Color.FromArgb( 0xCC, 0x00, 0x00 ));
 					pos++;
 				} else {
 					// A word ends at the nearest space, CR, LF, tab, '{' or '('. With no space
@@ -186,7 +186,7 @@ namespace QUANOTIA.Editor.Syntax
 						// which keeps words like "myif" from matching.
 						if (pos == 0 || Char.IsWhiteSpace(rtb.Text[pos-1])) {
 							rtb.Select( pos, pos2 - pos );
-							rtb.SelectionColor = (lang != ScriptLanguage.JavaScript ? Color.FromArgb( 0x00B1B100 ) : Color.FromArgb( 0x00000066 ));
+							rtb.SelectionColor = (lang != ScriptLanguage.JavaScript ? Color.FromArgb( 0xB1, 0xB1, 0x00 ) : Color.FromArgb( 0x00, 0x00, 0x66 ));
 							if (lang == ScriptLanguage.JavaScript)
 								rtb.SelectionFont = new Font( rtb.SelectionFont, FontStyle.Bold );
 							pos = pos2;

@@ -75,12 +75,12 @@ namespace QUANOTIA.Editor.Syntax
 					pos2 = rtb.Text.IndexOf( "*/", pos+1 );
 					if (pos2 == -1) {
 						rtb.Select( pos, rtb.Text.Length - pos );
-						rtb.SelectionColor = Color.FromArgb( 0x00808080 );
+						rtb.SelectionColor = Color.FromArgb( 0x80, 0x80, 0x80 );
 						rtb.SelectionFont = new Font( rtb.SelectionFont, FontStyle.Italic );
 						return;
 					} else {
 						rtb.Select( pos, (pos2 - pos) + 2 );
-						rtb.SelectionColor = Color.FromArgb( 0x00808080 );
+						rtb.SelectionColor = Color.FromArgb( 0x80, 0x80, 0x80 );
 						rtb.SelectionFont = new Font( rtb.SelectionFont, FontStyle.Italic );
 						pos = pos2 + 2;
 					}
@@ -111,7 +111,7 @@ namespace QUANOTIA.Editor.Syntax
 								// Leaves out the opening brace and the character before it, so
 								// "@media screen {" colours only "@media screen".
 								rtb.Select( pos2, pos - pos2 - 2 );
-								rtb.SelectionColor = Color.FromArgb( 0x00A1A100 );
+								rtb.SelectionColor = Color.FromArgb( 0xA1, 0xA1, 0x00 );
 								break;
 							}
 						}
@@ -146,12 +146,12 @@ namespace QUANOTIA.Editor.Syntax
 									pos2 = rtb.Text.IndexOf( "*/", i+1 );
 									if (pos2 == -1) {
 										rtb.Select( i, rtb.Text.Length - i );
-										rtb.SelectionColor = Color.FromArgb( 0x00808080 );
+										rtb.SelectionColor = Color.FromArgb( 0x80, 0x80, 0x80 );
 										rtb.SelectionFont = new Font( rtb.SelectionFont, FontStyle.Italic );
 										return;
 									} else {
 										rtb.Select( i, (pos2 - i) + 2 );
-										rtb.SelectionColor = Color.FromArgb( 0x00808080 );
+										rtb.SelectionColor = Color.FromArgb( 0x80, 0x80, 0x80 );
 										rtb.SelectionFont = new Font( rtb.SelectionFont, FontStyle.Italic );
 										i = pos2 + 2;
 									}
@@ -218,23 +218,23 @@ namespace QUANOTIA.Editor.Syntax
 						/* ID-Selektor */
 
 						rtb.Select( start + splitpos, part.Length );
-						rtb.SelectionColor = Color.FromArgb( 0x00339933 );
+						rtb.SelectionColor = Color.FromArgb( 0x33, 0x99, 0x33 );
 					} else if (part.StartsWith(".")) {
 						/* class-Selektor */
 						
 						rtb.Select( start + splitpos, part.Length );
-						rtb.SelectionColor = Color.FromArgb( 0x006666FF );
+						rtb.SelectionColor = Color.FromArgb( 0x66, 0x66, 0xFF );
 					} else {
 						splitpart = (part.Contains( ":" ) ? part.Split( new char[] { ':' } ) : new String[] { part });
 						
 						if (splitpart.Length > 0 && htmlTags.Contains( splitpart[0] )) {
 							rtb.Select( start + splitpos, splitpart[0].Length );
-							rtb.SelectionColor = Color.FromArgb( 0x00B400B4 );
+							rtb.SelectionColor = Color.FromArgb( 0xB4, 0x00, 0xB4 );
 							if (splitpart.Length > 1 && cssPseudo.Contains( splitpart[1] )) {
 								// The extra 1 takes in the ':', so "a:hover" colours ":hover" as
 								// the pseudo-class.
 								rtb.Select( start + splitpos + splitpart[0].Length, splitpart[1].Length + 1 );
-								rtb.SelectionColor = Color.FromArgb( 0x003333FF );
+								rtb.SelectionColor = Color.FromArgb( 0x33, 0x33, 0xFF );
 							}
 						}
 					}
@@ -252,13 +252,13 @@ namespace QUANOTIA.Editor.Syntax
 				if (part != "") {
 					if (cssKeywords.Contains( part )) {
 						rtb.Select( start + splitpos, part.Length );
-						rtb.SelectionColor = Color.FromArgb( 0x00993333 );
+						rtb.SelectionColor = Color.FromArgb( 0x99, 0x33, 0x33 );
 					} else if (CheckValueNumber( part )) {
 						rtb.Select( start + splitpos, part.Length );
-						rtb.SelectionColor = Color.FromArgb( 0x00CC66CC );
+						rtb.SelectionColor = Color.FromArgb( 0xCC, 0x66, 0xCC );
 					} else if (CheckValueHex( part )) {
 						rtb.Select( start + splitpos, part.Length );
-						rtb.SelectionColor = Color.FromArgb( 0x00339933 );
+						rtb.SelectionColor = Color.FromArgb( 0x33, 0x99, 0x33 );
 					}
 				}
 				

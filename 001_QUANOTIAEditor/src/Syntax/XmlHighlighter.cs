@@ -66,12 +66,12 @@ namespace QUANOTIA.Editor.Syntax
 				if (rtb.Text.Length-1 > nodestart+2 && rtb.Text[nodestart+1] == '!' && rtb.Text[nodestart+2] == '-') {
 					/* Kommentar */
 					
-					rtb.SelectionColor = Color.FromArgb( 0x00808080 );
+					rtb.SelectionColor = Color.FromArgb( 0x80, 0x80, 0x80 );
 					rtb.SelectionFont = new Font( rtb.Font, FontStyle.Italic );
 				} else if (rtb.Text.Length-1 > nodestart+1 && rtb.Text[nodestart+1] == '!') {
 					/* DOCTYPE */
 					
-					rtb.SelectionColor = Color.FromArgb( 0x0000BBDD );
+					rtb.SelectionColor = Color.FromArgb( 0x00, 0xBB, 0xDD );
 				} else if (check && rtb.Text.Length-1 > nodestart+1 && rtb.Text[nodestart+1] == '?') {
 					/* PHP */
 					
@@ -85,7 +85,7 @@ namespace QUANOTIA.Editor.Syntax
 					
 					nodeend += 2;
 				} else {
-					rtb.SelectionColor = Color.FromArgb( 0x00009900 );
+					rtb.SelectionColor = Color.FromArgb( 0x00, 0x99, 0x00 );
 				}
 				
 				pos = nodeend+1;
@@ -118,7 +118,7 @@ namespace QUANOTIA.Editor.Syntax
 									if (rtb.Text[i] == '=') {
 										rtb.Select( attrnamestart, (i - attrnamestart)+1 );
 										if ((check && htmlAttributes.Contains( rtb.Text.Substring( attrnamestart, i - attrnamestart ) )) || !check)
-											rtb.SelectionColor = Color.FromArgb( 0x00000066 );
+											rtb.SelectionColor = Color.FromArgb( 0x00, 0x00, 0x66 );
 										else
 											rtb.SelectionColor = Color.Black;
 										mode++;
@@ -133,7 +133,7 @@ namespace QUANOTIA.Editor.Syntax
 								case ContentMode.NodeContent:
 									if (rtb.Text[i] == '\"') {
 										rtb.Select( attrvaluestart, (i - attrvaluestart)+1 );
-										rtb.SelectionColor = Color.FromArgb( 0x00FF0000 );
+										rtb.SelectionColor = Color.FromArgb( 0xFF, 0x00, 0x00 );
 										mode = ContentMode.BeforeNodeName;
 									}
 									break;
