@@ -89,6 +89,7 @@ public class EditorTests
         Assert.Equal("666666 italic", At(js, "note"));
         Assert.Equal("000066 bold", At(js, "return"));
         Assert.Equal("666666 italic", At(js, "block"));
+        Assert.Equal("666666 italic", At(js, "*/", 1));
     }
 
     [Fact]

@@ -146,7 +146,7 @@ namespace QUANOTIA.Editor.Syntax
 							rtb.SelectionFont = new Font( rtb.SelectionFont, FontStyle.Italic );
 							return;
 						} else {
-							rtb.Select( pos, (pos2 - pos) + (rtb.Text[pos+1] == '/' ? 0 : 1) );
+							rtb.Select( pos, (pos2 - pos) + (rtb.Text[pos+1] == '/' ? 0 : 2) );
 							rtb.SelectionColor = (lang == ScriptLanguage.JavaScript ? Color.FromArgb( 0x66, 0x66, 0x66 ) : Color.FromArgb( 0x00, 0x66, 0x00 ));
 							rtb.SelectionFont = new Font( rtb.SelectionFont, FontStyle.Italic );
 							pos = pos2 + (rtb.Text[pos+1] == '/' ? 0 : 1);
