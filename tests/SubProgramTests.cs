@@ -65,10 +65,15 @@ public class SubProgramTests
             "ErrorDocument 404 /fehler.html", "ErrorDocument 500 \"Serverfehler\"", "",
             "Order allow,deny", "Allow from all", "Deny from 192.0.2.7", "Deny from spam.example", "",
             "Options -ExecCGI -Indexes", "",
-            "AuthType Basic", "AuthName \"Intern\"", "AuthUserFile /srv/www/.htpasswd", "<Limit GET>", "require valid-user", "</Limit>", "",
+            "AuthType Basic", "AuthName \"Intern\"", "AuthUserFile /srv/www/.htpasswd", "require valid-user", "",
             "# End of File", "# Please also refer to the file .htpasswd" }, File.ReadAllLines(Path.Combine(dir, ".htaccess")));
         Assert.Equal(new[] { "anna:" + Sha("geheim"), "bert:" + Sha("pw2") }, File.ReadAllLines(Path.Combine(dir, ".htpasswd")));
         Assert.Equal("{SHA}qUqP5cyxm6YcTAhz05Hph5gvu9M=", Sha("test"));
+        // Digest: the server's name for it, and the password file in the htdigest form with the AuthName as realm.
+        FormTests.Find<RadioButton>(form, "BlockCodingTypDigset").Checked = true;
+        Assert.Equal(3, Modal.Close(FormTests.Find<Button>(form, "StartButton").PerformClick));
+        Assert.Contains("AuthType Digest", File.ReadAllLines(Path.Combine(dir, ".htaccess")));
+        Assert.Equal(new[] { "anna:Intern:9067d64fc2be0276d8c8abad7fc4b04a", "bert:Intern:4db33f4b315656912a8df7d9fc46feb2" }, File.ReadAllLines(Path.Combine(dir, ".htpasswd")));
         form.Close();
     }
 

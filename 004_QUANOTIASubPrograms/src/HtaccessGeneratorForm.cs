@@ -226,12 +226,10 @@ namespace QUANOTIA.SubPrograms
 			int count3 = list.Count;
 			if (BlockCodingUse.Checked)
 			{
-				list.Add("AuthType " + (BlockCodingTypBasic.Checked ? "Basic" : "Digset"));
+				list.Add("AuthType " + (BlockCodingTypBasic.Checked ? "Basic" : "Digest"));
 				list.Add("AuthName \"" + BlockCodingNameValue.Text + "\"");
-				list.Add("AuthUserFile " + BlockCodingPathValue.Text + ".htpasswd");
-				list.Add("<Limit GET>");
+				list.Add("AuthUserFile " + BlockCodingPathValue.Text + (BlockCodingPathValue.Text.EndsWith("/") || BlockCodingPathValue.Text.EndsWith("\\") ? "" : "/") + ".htpasswd");
 				list.Add("require valid-user");
-				list.Add("</Limit>");
 			}
 			if (list.Count != count3)
 			{
@@ -253,11 +251,14 @@ namespace QUANOTIA.SubPrograms
 			if (BlockCodingUse.Checked)
 			{
 				SHA1 sha = SHA1.Create();
+				MD5 md5 = MD5.Create();
 				try
 				{
 					foreach (UserPassword up in upList)
 					{
-						list2.Add(up.Username + ":{SHA}" + Convert.ToBase64String(sha.ComputeHash(Encoding.UTF8.GetBytes(up.Password))));
+						// Digest needs the htdigest form: user:realm:MD5(user:realm:password), the realm being the AuthName.
+						list2.Add(BlockCodingTypBasic.Checked ? up.Username + ":{SHA}" + Convert.ToBase64String(sha.ComputeHash(Encoding.UTF8.GetBytes(up.Password)))
+							: up.Username + ":" + BlockCodingNameValue.Text + ":" + BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(up.Username + ":" + BlockCodingNameValue.Text + ":" + up.Password))).Replace("-", "").ToLower());
 					}
 				}
 				finally
@@ -266,6 +267,7 @@ namespace QUANOTIA.SubPrograms
 					{
 						sha.Dispose();
 					}
+					md5.Dispose();
 				}
 			}
 			try
@@ -679,7 +681,7 @@ namespace QUANOTIA.SubPrograms
 			BlockCodingTypDigset.Name = "BlockCodingTypDigset";
 			BlockCodingTypDigset.Size = new System.Drawing.Size(69, 21);
 			BlockCodingTypDigset.TabIndex = 1;
-			BlockCodingTypDigset.Text = "Digset";
+			BlockCodingTypDigset.Text = "Digest";
 			BlockCodingTypDigset.UseVisualStyleBackColor = true;
 			BlockCodingTyp.AutoSize = true;
 			BlockCodingTyp.Location = new System.Drawing.Point(6, 62);
