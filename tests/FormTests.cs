@@ -122,6 +122,8 @@ public class FormTests
         form.dbList[0].Tables.Add(new Table { Name = "users", Comment = "" });
         form.dbList[0].Tables.Add(new Table { Name = "log", Comment = "" });
         var click = typeof(DatabaseForm).GetMethod("DatabaseDataGridView_CellContentClick", BindingFlags.NonPublic | BindingFlags.Instance);
+        // A click on a header's text, as .NET raises it: row -1 opens nothing.
+        click.Invoke(form, new object[] { null, new DataGridViewCellEventArgs(3, -1) });
         Modal.Answer(() => click.Invoke(form, new object[] { null, new DataGridViewCellEventArgs(3, 0) }), f =>
         {
             var tables = (TableForm)f;

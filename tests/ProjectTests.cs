@@ -16,11 +16,11 @@ public class ProjectTests
     {
         foreach (string sub in new[] { "settings", "databases", "maps", "documents" })
             Directory.CreateDirectory(Path.Combine(dir, sub));
-        var users = new Table { Name = "users", Comment = "Benutzer" };
-        users.Columns.Add(new Column { Name = "id", Comment = "Schlüssel", Type = Column.ColType.Int, Length = 11, Index = Column.ColIndex.Primary, Attribute = Column.ColAttribute.Unsigned, AutoIncrement = true });
+        var users = new Table { Name = "users", Comment = "Benutzer, Kunden {alt}" };
+        users.Columns.Add(new Column { Name = "id", Comment = "Schlüssel, fortlaufend }", Type = Column.ColType.Int, Length = 11, Index = Column.ColIndex.Primary, Attribute = Column.ColAttribute.Unsigned, AutoIncrement = true });
         users.Columns.Add(new Column { Name = "name", Comment = "", Type = Column.ColType.Varchar, Length = 80, Index = Column.ColIndex.Unique, Null = true });
-        var arm = new Arm { Title = "Arm\n1", ArmColor = System.Drawing.Color.FromArgb(255, 1, 2, 3), DrawingPoint = new System.Drawing.Point(4, 5) };
-        arm.ArmPoints.Add(new ArmPoint { Content = "Punkt", DrawingPoint = new System.Drawing.Point(6, 7) });
+        var arm = new Arm { Title = "Arm, eins\r\n1 }", ArmColor = System.Drawing.Color.FromArgb(255, 1, 2, 3), DrawingPoint = new System.Drawing.Point(4, 5) };
+        arm.ArmPoints.Add(new ArmPoint { Content = "Punkt, {a}", DrawingPoint = new System.Drawing.Point(6, 7) });
         arm.ArmPoints.Add(new ArmPoint { Content = "Punkt\n2", DrawingPoint = new System.Drawing.Point(8, 9) });
         var proj = new Project
         {
@@ -35,9 +35,9 @@ public class ProjectTests
         proj.Manage.Databases.Add(new Database { Name = "blog", Comment = "", CollationTyp = Database.Collation.latin1_german2_ci });
         proj.Documents.Add(new Document { Name = "Plan", Description = "Erster", Path = "plan.txt" });
         proj.Documents.Add(new Document { Name = "Text", Description = "Zweiter", Path = "text.txt" });
-        proj.MindMaps.Add(new MindMap { Name = "Karte", Description = "Eins", Path = "karte.map", Title = "Titel\nzwei", BackColor = System.Drawing.Color.FromArgb(255, 0x12, 0x34, 0x56), DrawPoint = new System.Drawing.Point(10, 20), Arms = new List<Arm> { arm, new Arm { Title = "", ArmColor = System.Drawing.Color.Black } } });
+        proj.MindMaps.Add(new MindMap { Name = "Karte", Description = "Eins", Path = "karte.map", Title = "Titel\r\nzwei", BackColor = System.Drawing.Color.FromArgb(255, 0x12, 0x34, 0x56), DrawPoint = new System.Drawing.Point(10, 20), Arms = new List<Arm> { arm, new Arm { Title = "", ArmColor = System.Drawing.Color.Black } } });
         proj.MindMaps.Add(new MindMap { Name = "Leer", Description = "", Path = "leer.map", Title = "", BackColor = System.Drawing.Color.White });
-        proj.Notes.Add(new Note { Header = "Kopf", Content = "Zeile\nzwei", NoteId = Note.ID.Documents, Priority = 2, NoteColor = System.Drawing.Color.FromArgb(255, 255, 255, 0), StartPosition = new System.Drawing.Point(1, 2), EndPosition = new System.Drawing.Point(300, 200), CreateDateTime = new DateTime(2026, 12, 13, 14, 15, 16) });
+        proj.Notes.Add(new Note { Header = "Kopf", Content = "Zeile\r\nzwei", NoteId = Note.ID.Documents, Priority = 2, NoteColor = System.Drawing.Color.FromArgb(255, 255, 255, 0), StartPosition = new System.Drawing.Point(1, 2), EndPosition = new System.Drawing.Point(300, 200), CreateDateTime = new DateTime(2026, 12, 13, 14, 15, 16) });
         proj.Notes.Add(new Note { Header = "Zwei", Content = "", Priority = 1, NoteColor = System.Drawing.Color.FromArgb(255, 0, 0, 255), CreateDateTime = new DateTime(2025, 1, 2, 3, 4, 5) });
 
         string settings = Path.Combine(dir, "settings") + "/";
@@ -70,7 +70,9 @@ public class ProjectTests
     {
         string content = File.ReadAllText(Path.Combine(dir, name + ".quanotia"), Encoding.UTF8);
         Project proj = null;
-        Assert.True(ProjectLoader.LoadProject(ref content, dir, out proj));
+        bool opened = false;
+        Assert.Equal(0, Modal.Close(() => opened = ProjectLoader.LoadProject(ref content, dir, out proj)));
+        Assert.True(opened);
         return proj;
     }
 
@@ -87,12 +89,12 @@ public class ProjectTests
         Assert.Equal("a@b.de A Anna|c@d.de C Carl", string.Join("|", p.Manage.EMails.ConvertAll(m => m.Address + " " + m.Display + " " + m.Person)));
         Assert.Equal("shop Laden utf8_general_ci 2|blog  latin1_german2_ci 0", string.Join("|", p.Manage.Databases.ConvertAll(d => d.Name + " " + d.Comment + " " + d.CollationTyp + " " + d.Tables.Count)));
         Table users = p.Manage.Databases[0].Tables[0];
-        Assert.Equal("users Benutzer|log ", string.Join("|", p.Manage.Databases[0].Tables.ConvertAll(t => t.Name + " " + t.Comment)));
-        Assert.Equal("id Schlüssel Int 11 Primary Unsigned False True|name  Varchar 80 Unique None True False", string.Join("|", users.Columns.ConvertAll(c => string.Join(" ", c.Name, c.Comment, c.Type, c.Length, c.Index, c.Attribute, c.Null, c.AutoIncrement))));
+        Assert.Equal("users Benutzer, Kunden {alt}|log ", string.Join("|", p.Manage.Databases[0].Tables.ConvertAll(t => t.Name + " " + t.Comment)));
+        Assert.Equal("id Schlüssel, fortlaufend } Int 11 Primary Unsigned False True|name  Varchar 80 Unique None True False", string.Join("|", users.Columns.ConvertAll(c => string.Join(" ", c.Name, c.Comment, c.Type, c.Length, c.Index, c.Attribute, c.Null, c.AutoIncrement))));
         Assert.Equal("Plan Erster plan.txt Planungstext|Text Zweiter text.txt Zweiter Text", string.Join("|", p.Documents.ConvertAll(d => string.Join(" ", d.Name, d.Description, d.Path, d.Content))));
         Assert.Equal("Karte Eins karte.map Titel\nzwei 123456 {X=10,Y=20} 2|Leer  leer.map  FFFFFF {X=0,Y=0} 0", string.Join("|", p.MindMaps.ConvertAll(m => string.Join(" ", m.Name, m.Description, m.Path, m.Title, (m.BackColor.ToArgb() & 0xFFFFFF).ToString("X6"), m.DrawPoint, m.Arms.Count))));
         Arm arm = p.MindMaps[0].Arms[0];
-        Assert.Equal("Arm\n1 010203 {X=4,Y=5} Punkt {X=6,Y=7} Punkt\n2 {X=8,Y=9}", string.Join(" ", arm.Title, (arm.ArmColor.ToArgb() & 0xFFFFFF).ToString("X6"), arm.DrawingPoint, arm.ArmPoints[0].Content, arm.ArmPoints[0].DrawingPoint, arm.ArmPoints[1].Content, arm.ArmPoints[1].DrawingPoint));
+        Assert.Equal("Arm, eins\n1 } 010203 {X=4,Y=5} Punkt, {a} {X=6,Y=7} Punkt\n2 {X=8,Y=9}", string.Join(" ", arm.Title, (arm.ArmColor.ToArgb() & 0xFFFFFF).ToString("X6"), arm.DrawingPoint, arm.ArmPoints[0].Content, arm.ArmPoints[0].DrawingPoint, arm.ArmPoints[1].Content, arm.ArmPoints[1].DrawingPoint));
         Assert.Equal("Kopf Zeile\nzwei Documents 2 FFFF00 {X=1,Y=2} {X=300,Y=200} 2026-12-13T14:15:16|Zwei  other 1 0000FF {X=0,Y=0} {X=0,Y=0} 2025-01-02T03:04:05", string.Join("|", p.Notes.ConvertAll(n => string.Join(" ", n.Header, n.Content, n.NoteId, n.Priority, (n.NoteColor.ToArgb() & 0xFFFFFF).ToString("X6"), n.StartPosition, n.EndPosition, n.CreateDateTime.ToString("s")))));
     }
 

@@ -100,8 +100,9 @@ namespace QUANOTIA.project
         #region DatabaseDataGridView_CellContentClick
         private void DatabaseDataGridView_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            // The trailing new row has no dbList entry, so its buttons do nothing.
-            if (DatabaseDataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex] is DataGridViewButtonCell && e.RowIndex != (DatabaseDataGridView.Rows.Count - 1))
+            // The trailing new row has no dbList entry, so its buttons do nothing; nor do the
+            // headers, whose row index is -1.
+            if (e.RowIndex >= 0 && DatabaseDataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex] is DataGridViewButtonCell && e.RowIndex != (DatabaseDataGridView.Rows.Count - 1))
             {
                 if (e.ColumnIndex == 3)
                 {// Tabellen bearbeiten
@@ -131,6 +132,7 @@ namespace QUANOTIA.project
                     // generator sees the values from before them.
                     form.backupDatabase = dbList[e.RowIndex];
                     form.ShowDialog();
+                    form.Dispose();
                 }
             }
         }

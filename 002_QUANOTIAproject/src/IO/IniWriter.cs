@@ -179,7 +179,7 @@ namespace QUANOTIA.project.IO
                     Content.Add("Name        = \"" + map.Name                                                                                   + "\"");
                     Content.Add("Description = \"" + map.Description                                                                            + "\"");
                     Content.Add("Path        = \"" + map.Path                                                                                   + "\"");
-                    Content.Add("BaseTitle   = \"" + map.Title.Replace("\n", "\\n")                                                             + "\"");
+                    Content.Add("BaseTitle   = \"" + map.Title.Replace("\r", "").Replace("\n", "\\n")                                           + "\"");
                     Content.Add("BaseColor   = #" + map.BackColor.R.ToString("X2") + map.BackColor.G.ToString("X2") + map.BackColor.B.ToString("X2"));
                     Content.Add("BaseXPoint  = " + map.DrawPoint.X);
                     Content.Add("BaseYPoint  = " + map.DrawPoint.Y);
@@ -215,7 +215,7 @@ namespace QUANOTIA.project.IO
                     Content.Add("Priority = " + note.Priority);
                     Content.Add("Color    = #" + note.NoteColor.R.ToString("X2") + note.NoteColor.G.ToString("X2") + note.NoteColor.B.ToString("X2"));
                     Content.Add("Header   = \"" + note.Header + "\"");
-                    Content.Add("Content  = \"" + note.Content.Replace("\n", "\\n") + "\"");
+                    Content.Add("Content  = \"" + note.Content.Replace("\r", "").Replace("\n", "\\n") + "\"");
                     Content.Add("DateTime = " + note.CreateDateTime.ToString("yyy,MM,dd,HH,mm,ss"));
                 }
 

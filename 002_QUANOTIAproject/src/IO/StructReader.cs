@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using Point = System.Drawing.Point;
 
 namespace QUANOTIA.project.IO
@@ -28,11 +29,12 @@ namespace QUANOTIA.project.IO
                     // The keyword is the text before the first space. A line with no space,
                     // including an empty line, throws and the method returns false.
                     string act  = line.Substring(0, line.IndexOf(" "));
-                    // Takes the text between "{ " and " }" without the padding spaces, e.g. "table
-                    // { Name="A",Comment="B" }" gives Name="A",Comment="B".
-                    string con  = line.Substring(line.IndexOf("{") + 2, line.IndexOf("}") - line.IndexOf("{") - 3);
-                    // Fields are split on every comma.
-                    string[] dat= con.Split(new char[] { ',' });
+                    // Takes the text between the first "{ " and the last " }" without the padding
+                    // spaces, e.g. "table { Name="A",Comment="B" }" gives Name="A",Comment="B".
+                    string con  = line.Substring(line.IndexOf("{") + 2, line.LastIndexOf("}") - line.IndexOf("{") - 3);
+                    // Fields are split on each comma that begins the next field, so that names and
+                    // comments may hold commas.
+                    string[] dat= Regex.Split(con, ",(?=(?:Name|Comment|Type|Length|Index|Attribute|Null|AutoIncrement)=)");
 
                     if (act == "table")
                     {
@@ -83,8 +85,8 @@ namespace QUANOTIA.project.IO
                 foreach (string line in content)
                 {
                     string act = line.Substring(0, line.IndexOf(" "));
-                    string con = line.Substring(line.IndexOf("{") + 2, line.IndexOf("}") - line.IndexOf("{") - 3);
-                    string[] dat = con.Split(new char[] { ',' });
+                    string con = line.Substring(line.IndexOf("{") + 2, line.LastIndexOf("}") - line.IndexOf("{") - 3);
+                    string[] dat = Regex.Split(con, ",(?=(?:ArmColor|Content|X|Y)=)");
 
                     if (act == "arm")
                     {

@@ -65,8 +65,9 @@ namespace QUANOTIA.project.IO
 
                 foreach (Arm arm in arms)
                 {
-                    // Only R, G and B are written, so any alpha value is lost.
-                    content.Add("arm { Title=\"" + arm.Title.Replace("\n", "\\n") + "\"," +
+                    // Only R, G and B are written, so any alpha value is lost. A carriage return is
+                    // dropped, so that a Windows line break is read back as one \n in the same line.
+                    content.Add("arm { Title=\"" + arm.Title.Replace("\r", "").Replace("\n", "\\n") + "\"," +
                                     "ArmColor=#" + arm.ArmColor.R.ToString("X2") + 
                                         arm.ArmColor.G.ToString("X2") +
                                         arm.ArmColor.B.ToString("X2") + "," +
@@ -81,7 +82,7 @@ namespace QUANOTIA.project.IO
                     foreach (ArmPoint point in arms[i].ArmPoints)
                     {
                         content.Add("armpoint { Index=" + i + "," +
-                                        "Content=\"" + point.Content.Replace("\n", "\\n") + "\"," +
+                                        "Content=\"" + point.Content.Replace("\r", "").Replace("\n", "\\n") + "\"," +
                                         "X=" + point.DrawingPoint.X + "," +
                                         "Y=" + point.DrawingPoint.Y + " }");
                     }
