@@ -58,7 +58,7 @@ public class EditorTests
     [Fact]
     public void CssColoursSelectorsPropertiesAndValues()
     {
-        var rtb = Box("/* c */ a:hover #id .cls { color: red; width: 12px; nothing: bold; }");
+        var rtb = Box("/* c */ a:hover #id .cls { color: red; width: 12px; nothing: bold; }\nh1{ color: red; }");
         new StyleHighlighter().HighlightCss(rtb);
         Assert.Equal("808080 italic", At(rtb, "c */"));
         Assert.Equal("B400B4", At(rtb, "a:"));
@@ -69,6 +69,8 @@ public class EditorTests
         Assert.Equal("993333", At(rtb, "red"));
         Assert.Equal("CC66CC", At(rtb, "12px"));
         Assert.Equal("000000", At(rtb, "nothing"));
+        // A selector right before its brace keeps its last character.
+        Assert.Equal("B400B4", At(rtb, "h1{", 1));
     }
 
     [Fact]

@@ -78,10 +78,10 @@ namespace QUANOTIA.Editor.Syntax
 					found = false;
 					do {
 						// Searches again from just past each match preceded by a backslash, so
-						// "a\"b" is coloured as one string. A quote preceded by an escaped
-						// backslash also counts as escaped.
+						// "a\"b" is coloured as one string. A quote after an even number of
+						// backslashes, as in "a\\", closes the string.
 						pos2 = (rtb.Text[pos] == '\"' ? rtb.Text.IndexOf('\"', strpos) : rtb.Text.IndexOf('\'', strpos));
-						if (pos2 == -1 || rtb.Text[pos2-1] != '\\') {
+						if (pos2 == -1 || (pos2 - pos - rtb.Text.Substring(pos, pos2 - pos).TrimEnd('\\').Length) % 2 == 0) {
 							found = true;
 						} else {
 							strpos = pos2 + 1;
@@ -162,11 +162,10 @@ namespace QUANOTIA.Editor.Syntax
 					pos++;
 				} else {
 					// A word ends at the nearest space, CR, LF, tab, '{' or '('. With no space
-					// after pos, scanning stops, so a last word without a following space is never
-					// checked.
+					// after pos, it ends at one of the others or at the end of the range.
 					pos2 = rtb.Text.IndexOf(' ', pos+1);
 					if (pos2 == -1)
-						return;
+						pos2 = stop;
 					if (rtb.Text.IndexOf( '\r', pos+1 ) < pos2 && rtb.Text.IndexOf( '\r', pos+1 ) != -1)
 						pos2 = rtb.Text.IndexOf( '\r', pos+1 );
 					if (rtb.Text.IndexOf( '\n', pos+1 ) < pos2 && rtb.Text.IndexOf( '\n', pos+1 ) != -1)

@@ -124,7 +124,7 @@ namespace QUANOTIA.Editor.Syntax
 							continue;
 						}
 						
-						CheckNames( rtb, pos, pos2 - 1 );
+						CheckNames( rtb, pos, pos2 );
 						
 						blockPos = pos2;
 						pos2 = rtb.Text.IndexOf( '}', pos2 );
@@ -139,7 +139,7 @@ namespace QUANOTIA.Editor.Syntax
 					if (blockPos != -1 && blockEnd != -1) {
 						BlockMode currentMode = BlockMode.BeforeName;
 						for (int i = blockPos; i <= blockEnd; i++) {
-							if (!Char.IsWhiteSpace( rtb.Text[pos] )) {								
+							if (!Char.IsWhiteSpace( rtb.Text[i] )) {								
 								if (rtb.Text[i] == '/' && rtb.Text.Length-1 >= i+1 && rtb.Text[i+1] == '*') {
 									/* Kommentar */
 									
@@ -153,7 +153,7 @@ namespace QUANOTIA.Editor.Syntax
 										rtb.Select( i, (pos2 - i) + 2 );
 										rtb.SelectionColor = Color.FromArgb( 0x80, 0x80, 0x80 );
 										rtb.SelectionFont = new Font( rtb.SelectionFont, FontStyle.Italic );
-										i = pos2 + 2;
+										i = pos2 + 1;
 									}
 								} else {
 									// Moves through name, ':', value and ';' in that order. A
@@ -168,8 +168,8 @@ namespace QUANOTIA.Editor.Syntax
 											break;
 										case BlockMode.InName:
 											if (rtb.Text[i] == ':') {
-												if (cssNames.Contains( rtb.Text.Substring( namePos, i - namePos ) )) {
-													rtb.Select( namePos, i - namePos );
+												if (cssNames.Contains( rtb.Text.Substring( namePos, i - namePos ).TrimEnd() )) {
+													rtb.Select( namePos, rtb.Text.Substring( namePos, i - namePos ).TrimEnd().Length );
 													rtb.SelectionFont = new Font( rtb.SelectionFont, FontStyle.Bold );
 												}
 												currentMode++;

@@ -83,7 +83,7 @@ namespace QUANOTIA.Editor.Syntax
 					if (nodeend == -1)
 						break;
 					
-					nodeend += 2;
+					nodeend += 1;
 				} else {
 					rtb.SelectionColor = Color.FromArgb( 0x00, 0x99, 0x00 );
 				}
