@@ -168,8 +168,9 @@ namespace QUANOTIA.Editor.Syntax
 											break;
 										case BlockMode.InName:
 											if (rtb.Text[i] == ':') {
-												if (cssNames.Contains( rtb.Text.Substring( namePos, i - namePos ).TrimEnd() )) {
-													rtb.Select( namePos, rtb.Text.Substring( namePos, i - namePos ).TrimEnd().Length );
+												String name = rtb.Text.Substring( namePos, i - namePos ).TrimEnd();
+												if (cssNames.Contains( name )) {
+													rtb.Select( namePos, name.Length );
 													rtb.SelectionFont = new Font( rtb.SelectionFont, FontStyle.Bold );
 												}
 												currentMode++;
