@@ -58,7 +58,7 @@ public class EditorTests
     [Fact]
     public void CssColoursSelectorsPropertiesAndValues()
     {
-        var rtb = Box("/* c */ a:hover #id .cls { color: red; width: 12px; nothing: bold; }\nh1{ color: red; }");
+        var rtb = Box("/* c */ a:hover #id .cls { color: red; width: 12px; height: 1px2px; nothing: bold; }\nh1{ color: red; }");
         new StyleHighlighter().HighlightCss(rtb);
         Assert.Equal("808080 italic", At(rtb, "c */"));
         Assert.Equal("B400B4", At(rtb, "a:"));
@@ -68,6 +68,8 @@ public class EditorTests
         Assert.Equal("000000 bold", At(rtb, "color"));
         Assert.Equal("993333", At(rtb, "red"));
         Assert.Equal("CC66CC", At(rtb, "12px"));
+        // Only the unit at the end is taken off, so a unit inside the value makes it no number.
+        Assert.Equal("000000", At(rtb, "1px2px"));
         Assert.Equal("000000", At(rtb, "nothing"));
         // A selector right before its brace keeps its last character.
         Assert.Equal("B400B4", At(rtb, "h1{", 1));

@@ -269,15 +269,15 @@ namespace QUANOTIA.Editor.Syntax
 		
 		private bool CheckValueNumber(String data)
 		{
-			// Only one unit suffix is removed, so "12px" becomes "12" before parsing.
-			data = (data.EndsWith("px") ? data.Replace("px", "") : (
-						data.EndsWith("%") ? data.Replace("%", "") : (
-						data.EndsWith("cm") ? data.Replace("cm", "") : (
-						data.EndsWith("mm") ? data.Replace("mm", "") : (
-						data.EndsWith("in") ? data.Replace("in", "") : (
-						data.EndsWith("pc") ? data.Replace("pc", "") : (
-						data.EndsWith("pt") ? data.Replace("pt", "") : (
-						data.EndsWith("em") ? data.Replace("em", "") :
+			// Only the unit at the end is removed, so "12px" becomes "12" before parsing.
+			data = (data.EndsWith("px") ? data.Remove( data.Length - 2 ) : (
+						data.EndsWith("%") ? data.Remove( data.Length - 1 ) : (
+						data.EndsWith("cm") ? data.Remove( data.Length - 2 ) : (
+						data.EndsWith("mm") ? data.Remove( data.Length - 2 ) : (
+						data.EndsWith("in") ? data.Remove( data.Length - 2 ) : (
+						data.EndsWith("pc") ? data.Remove( data.Length - 2 ) : (
+						data.EndsWith("pt") ? data.Remove( data.Length - 2 ) : (
+						data.EndsWith("em") ? data.Remove( data.Length - 2 ) :
 						data
 					))))))));
 			
@@ -294,7 +294,7 @@ namespace QUANOTIA.Editor.Syntax
 			int tmp;
 			// A leading '#' is needed; "#fff" passes, "#ggg" does not. Eight hex digits can
 			// overflow Int32 and fail.
-			return Int32.TryParse( data.Replace("#", ""), NumberStyles.HexNumber, new CultureInfo( "de-DE" ), out tmp );
+			return Int32.TryParse( data.Substring( 1 ), NumberStyles.HexNumber, new CultureInfo( "de-DE" ), out tmp );
 		}
 	}
 }
