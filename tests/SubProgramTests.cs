@@ -70,7 +70,7 @@ public class SubProgramTests
         Assert.Equal(new[] { "anna:" + Sha("geheim"), "bert:" + Sha("pw2") }, File.ReadAllLines(Path.Combine(dir, ".htpasswd")));
         Assert.Equal("{SHA}qUqP5cyxm6YcTAhz05Hph5gvu9M=", Sha("test"));
         // Digest: the server's name for it, and the password file in the htdigest form with the AuthName as realm.
-        FormTests.Find<RadioButton>(form, "BlockCodingTypDigset").Checked = true;
+        FormTests.Find<RadioButton>(form, "BlockCodingTypDigest").Checked = true;
         Assert.Equal(3, Modal.Close(FormTests.Find<Button>(form, "StartButton").PerformClick));
         Assert.Contains("AuthType Digest", File.ReadAllLines(Path.Combine(dir, ".htaccess")));
         Assert.Equal(new[] { "anna:Intern:9067d64fc2be0276d8c8abad7fc4b04a", "bert:Intern:4db33f4b315656912a8df7d9fc46feb2" }, File.ReadAllLines(Path.Combine(dir, ".htpasswd")));

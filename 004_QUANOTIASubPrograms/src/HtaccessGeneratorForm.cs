@@ -84,7 +84,7 @@ namespace QUANOTIA.SubPrograms
 
 		private Label BlockCodingTyp;
 
-		private RadioButton BlockCodingTypDigset;
+		private RadioButton BlockCodingTypDigest;
 
 		private RadioButton BlockCodingTypBasic;
 
@@ -123,7 +123,7 @@ namespace QUANOTIA.SubPrograms
 		private void BlockCodingUse_CheckedChanged(object sender, EventArgs e)
 		{
 			BlockCodingTypBasic.Enabled = BlockCodingUse.Checked;
-			BlockCodingTypDigset.Enabled = BlockCodingUse.Checked;
+			BlockCodingTypDigest.Enabled = BlockCodingUse.Checked;
 			BlockCodingNameValue.Enabled = BlockCodingUse.Checked;
 			BlockCodingPathValue.Enabled = BlockCodingUse.Checked;
 			BlockCodingUserPassword.Enabled = BlockCodingUse.Checked;
@@ -144,8 +144,8 @@ namespace QUANOTIA.SubPrograms
 
 		private void StartButton_Click(object sender, EventArgs e)
 		{
-			List<string> list = new List<string>();
-			List<string> list2 = new List<string>();
+			List<string> htaccess = new List<string>();
+			List<string> htpasswd = new List<string>();
 			if (!Directory.Exists(OutputFolderValue.Text))
 			{
 				MessageBox.Show("Der angegebene Ordner existiert nicht!\nBitte geben Sie einen gültigen Ordner an.", "Ordner ungültig", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -155,7 +155,7 @@ namespace QUANOTIA.SubPrograms
 			{
 				return;
 			}
-			bool flag2 = true;
+			bool writeHtpasswd = true;
 			if (File.Exists(OutputFolderValue.Text + "//.htpasswd") && BlockCodingUse.Checked)
 			{
 				DialogResult dialogResult = MessageBox.Show("Die Datei .htpasswd im Zielverzeichnis existiert bereits. Wollen Sie die Datei überschreiben?", "Datei bereits vorhanden", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
@@ -165,88 +165,87 @@ namespace QUANOTIA.SubPrograms
 				}
 				if (dialogResult == DialogResult.No)
 				{
-					flag2 = false;
+					writeHtpasswd = false;
 				}
 			}
 			if (Block400Value.Text != "")
 			{
-				list.Add("ErrorDocument 400 " + (Block400Text.Checked ? "\"" : "") + Block400Value.Text + (Block400Text.Checked ? "\"" : ""));
+				htaccess.Add("ErrorDocument 400 " + (Block400Text.Checked ? "\"" : "") + Block400Value.Text + (Block400Text.Checked ? "\"" : ""));
 			}
 			if (Block401Value.Text != "")
 			{
-				list.Add("ErrorDocument 401 " + (Block401Text.Checked ? "\"" : "") + Block401Value.Text + (Block401Text.Checked ? "\"" : ""));
+				htaccess.Add("ErrorDocument 401 " + (Block401Text.Checked ? "\"" : "") + Block401Value.Text + (Block401Text.Checked ? "\"" : ""));
 			}
 			if (Block403Value.Text != "")
 			{
-				list.Add("ErrorDocument 403 " + (Block403Text.Checked ? "\"" : "") + Block403Value.Text + (Block403Text.Checked ? "\"" : ""));
+				htaccess.Add("ErrorDocument 403 " + (Block403Text.Checked ? "\"" : "") + Block403Value.Text + (Block403Text.Checked ? "\"" : ""));
 			}
 			if (Block404Value.Text != "")
 			{
-				list.Add("ErrorDocument 404 " + (Block404Text.Checked ? "\"" : "") + Block404Value.Text + (Block404Text.Checked ? "\"" : ""));
+				htaccess.Add("ErrorDocument 404 " + (Block404Text.Checked ? "\"" : "") + Block404Value.Text + (Block404Text.Checked ? "\"" : ""));
 			}
 			if (Block500Value.Text != "")
 			{
-				list.Add("ErrorDocument 500 " + (Block500Text.Checked ? "\"" : "") + Block500Value.Text + (Block500Text.Checked ? "\"" : ""));
+				htaccess.Add("ErrorDocument 500 " + (Block500Text.Checked ? "\"" : "") + Block500Value.Text + (Block500Text.Checked ? "\"" : ""));
 			}
 			if (Block503Value.Text != "")
 			{
-				list.Add("ErrorDocument 503 " + (Block503Text.Checked ? "\"" : "") + Block503Value.Text + (Block503Text.Checked ? "\"" : ""));
+				htaccess.Add("ErrorDocument 503 " + (Block503Text.Checked ? "\"" : "") + Block503Value.Text + (Block503Text.Checked ? "\"" : ""));
 			}
-			if (list.Count != 0)
+			if (htaccess.Count != 0)
 			{
-				list.Add("");
+				htaccess.Add("");
 			}
-			int count = list.Count;
+			int denyStart = htaccess.Count;
 			if (BlockForbiddenValue.Text.Length != 0)
 			{
-				list.Add("Order allow,deny");
-				list.Add("Allow from all");
-				string[] lines = BlockForbiddenValue.Lines;
-				foreach (string str in lines)
+				htaccess.Add("Order allow,deny");
+				htaccess.Add("Allow from all");
+				foreach (string host in BlockForbiddenValue.Lines)
 				{
-					if (str.Trim().Length != 0)
+					if (host.Trim().Length != 0)
 					{
-						list.Add("Deny from " + str);
+						htaccess.Add("Deny from " + host);
 					}
 				}
 			}
-			if (list.Count != count)
+			if (htaccess.Count != denyStart)
 			{
-				list.Add("");
+				htaccess.Add("");
 			}
-			int count2 = list.Count;
+			int optionsStart = htaccess.Count;
 			if (!BlockCgiNoChange.Checked || !BlockViewNoChange.Checked)
 			{
-				list.Add("Options " + (BlockCgiAllow.Checked ? "+ExecCGI" : (BlockCgiForbidden.Checked ? "-ExecCGI" : "")) + (BlockViewView.Checked ? " +Indexes" : (BlockViewNoView.Checked ? " -Indexes" : " ")));
+				htaccess.Add("Options " + (BlockCgiAllow.Checked ? "+ExecCGI" : (BlockCgiForbidden.Checked ? "-ExecCGI" : "")) + (BlockViewView.Checked ? " +Indexes" : (BlockViewNoView.Checked ? " -Indexes" : " ")));
 			}
-			if (list.Count != count2)
+			if (htaccess.Count != optionsStart)
 			{
-				list.Add("");
+				htaccess.Add("");
 			}
-			int count3 = list.Count;
+			int authStart = htaccess.Count;
 			if (BlockCodingUse.Checked)
 			{
-				list.Add("AuthType " + (BlockCodingTypBasic.Checked ? "Basic" : "Digest"));
-				list.Add("AuthName \"" + BlockCodingNameValue.Text + "\"");
-				list.Add("AuthUserFile " + BlockCodingPathValue.Text + (BlockCodingPathValue.Text.EndsWith("/") || BlockCodingPathValue.Text.EndsWith("\\") ? "" : "/") + ".htpasswd");
-				list.Add("require valid-user");
+				htaccess.Add("AuthType " + (BlockCodingTypBasic.Checked ? "Basic" : "Digest"));
+				htaccess.Add("AuthName \"" + BlockCodingNameValue.Text + "\"");
+				htaccess.Add("AuthUserFile " + BlockCodingPathValue.Text + (BlockCodingPathValue.Text.EndsWith("/") || BlockCodingPathValue.Text.EndsWith("\\") ? "" : "/") + ".htpasswd");
+				htaccess.Add("require valid-user");
 			}
-			if (list.Count != count3)
+			if (htaccess.Count != authStart)
 			{
-				list.Add("");
+				htaccess.Add("");
 			}
-			if (list.Count == 0)
+			if (htaccess.Count == 0)
 			{
 				MessageBox.Show("Sie haben keine Einstellungen vorgenommen!\nDas Generieren einer .htaccess ist somit nicht notwendig.", "Vorgang beendet", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
 			}
-			list.Insert(0, "");
-			list.Insert(0, "# Webseiten-Verwaltungs-Programm");
-			list.Insert(0, "# generierte Datei durch das");
-			list.Add("# End of File");
+			htaccess.Insert(0, "");
+			htaccess.Insert(0, "# Webseiten-Verwaltungs-Programm");
+			htaccess.Insert(0, "# generierte Datei durch das");
+			htaccess.Add("# End of File");
 			if (BlockCodingUse.Checked)
 			{
-				list.Add("# Please also refer to the file .htpasswd");
+				htaccess.Add("# Please also refer to the file .htpasswd");
 			}
 			if (BlockCodingUse.Checked)
 			{
@@ -257,7 +256,7 @@ namespace QUANOTIA.SubPrograms
 					foreach (UserPassword up in upList)
 					{
 						// Digest needs the htdigest form: user:realm:MD5(user:realm:password), the realm being the AuthName.
-						list2.Add(BlockCodingTypBasic.Checked ? up.Username + ":{SHA}" + Convert.ToBase64String(sha.ComputeHash(Encoding.UTF8.GetBytes(up.Password)))
+						htpasswd.Add(BlockCodingTypBasic.Checked ? up.Username + ":{SHA}" + Convert.ToBase64String(sha.ComputeHash(Encoding.UTF8.GetBytes(up.Password)))
 							: up.Username + ":" + BlockCodingNameValue.Text + ":" + BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(up.Username + ":" + BlockCodingNameValue.Text + ":" + up.Password))).Replace("-", "").ToLower());
 					}
 				}
@@ -272,10 +271,10 @@ namespace QUANOTIA.SubPrograms
 			}
 			try
 			{
-				File.WriteAllLines(OutputFolderValue.Text + "//.htaccess", list.ToArray());
-				if (flag2 && list2.Count != 0)
+				File.WriteAllLines(OutputFolderValue.Text + "//.htaccess", htaccess.ToArray());
+				if (writeHtpasswd && htpasswd.Count != 0)
 				{
-					File.WriteAllLines(OutputFolderValue.Text + "//.htpasswd", list2.ToArray());
+					File.WriteAllLines(OutputFolderValue.Text + "//.htpasswd", htpasswd.ToArray());
 				}
 			}
 			catch
@@ -333,7 +332,7 @@ namespace QUANOTIA.SubPrograms
 			BlockViewView = new System.Windows.Forms.RadioButton();
 			BlockCoding = new System.Windows.Forms.GroupBox();
 			BlockCodingTypBasic = new System.Windows.Forms.RadioButton();
-			BlockCodingTypDigset = new System.Windows.Forms.RadioButton();
+			BlockCodingTypDigest = new System.Windows.Forms.RadioButton();
 			BlockCodingTyp = new System.Windows.Forms.Label();
 			BlockCodingName = new System.Windows.Forms.Label();
 			BlockCodingNameValue = new System.Windows.Forms.TextBox();
@@ -654,7 +653,7 @@ namespace QUANOTIA.SubPrograms
 			BlockCoding.Controls.Add(BlockCodingNameValue);
 			BlockCoding.Controls.Add(BlockCodingName);
 			BlockCoding.Controls.Add(BlockCodingTyp);
-			BlockCoding.Controls.Add(BlockCodingTypDigset);
+			BlockCoding.Controls.Add(BlockCodingTypDigest);
 			BlockCoding.Controls.Add(BlockCodingTypBasic);
 			BlockCoding.Font = new System.Drawing.Font("Microsoft Sans Serif", 7.8f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 			BlockCoding.Location = new System.Drawing.Point(12, 468);
@@ -674,15 +673,15 @@ namespace QUANOTIA.SubPrograms
 			BlockCodingTypBasic.TabStop = true;
 			BlockCodingTypBasic.Text = "Basic";
 			BlockCodingTypBasic.UseVisualStyleBackColor = true;
-			BlockCodingTypDigset.AutoSize = true;
-			BlockCodingTypDigset.Enabled = false;
-			BlockCodingTypDigset.Font = new System.Drawing.Font("Microsoft Sans Serif", 7.8f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
-			BlockCodingTypDigset.Location = new System.Drawing.Point(285, 60);
-			BlockCodingTypDigset.Name = "BlockCodingTypDigset";
-			BlockCodingTypDigset.Size = new System.Drawing.Size(69, 21);
-			BlockCodingTypDigset.TabIndex = 1;
-			BlockCodingTypDigset.Text = "Digest";
-			BlockCodingTypDigset.UseVisualStyleBackColor = true;
+			BlockCodingTypDigest.AutoSize = true;
+			BlockCodingTypDigest.Enabled = false;
+			BlockCodingTypDigest.Font = new System.Drawing.Font("Microsoft Sans Serif", 7.8f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+			BlockCodingTypDigest.Location = new System.Drawing.Point(285, 60);
+			BlockCodingTypDigest.Name = "BlockCodingTypDigest";
+			BlockCodingTypDigest.Size = new System.Drawing.Size(69, 21);
+			BlockCodingTypDigest.TabIndex = 1;
+			BlockCodingTypDigest.Text = "Digest";
+			BlockCodingTypDigest.UseVisualStyleBackColor = true;
 			BlockCodingTyp.AutoSize = true;
 			BlockCodingTyp.Location = new System.Drawing.Point(6, 62);
 			BlockCodingTyp.Name = "BlockCodingTyp";
