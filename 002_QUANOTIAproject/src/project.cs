@@ -283,19 +283,19 @@ namespace QUANOTIA.project.IO
                 // read from indices 2 to 9. Without the trailing line the last record is dropped.
                 for (int i = 0; i < (cont.Length - 3) / 4; i++)
                 {
-                    var testColor = new Color();
+                    var tmpColor = new Color();
 
-                    testColor.Name = cont[i * 4 + 2].Substring(cont[i * 4 + 2].IndexOf("=") + 2);
+                    tmpColor.Name = cont[i * 4 + 2].Substring(cont[i * 4 + 2].IndexOf("=") + 2);
                     // Removes the surrounding quotes. A value shorter than two characters throws,
                     // and the read fails.
-                    testColor.Name = testColor.Name.Substring(1, testColor.Name.Length - 2);
+                    tmpColor.Name = tmpColor.Name.Substring(1, tmpColor.Name.Length - 2);
 
                     // Convert.ToByte throws outside 0 to 255, which makes the whole read fail.
-                    testColor.R = Convert.ToByte(cont[i * 4 + 3].Substring(cont[i * 4 + 3].IndexOf("=") + 2));
-                    testColor.G = Convert.ToByte(cont[i * 4 + 4].Substring(cont[i * 4 + 4].IndexOf("=") + 2));
-                    testColor.B = Convert.ToByte(cont[i * 4 + 5].Substring(cont[i * 4 + 5].IndexOf("=") + 2));
+                    tmpColor.R = Convert.ToByte(cont[i * 4 + 3].Substring(cont[i * 4 + 3].IndexOf("=") + 2));
+                    tmpColor.G = Convert.ToByte(cont[i * 4 + 4].Substring(cont[i * 4 + 4].IndexOf("=") + 2));
+                    tmpColor.B = Convert.ToByte(cont[i * 4 + 5].Substring(cont[i * 4 + 5].IndexOf("=") + 2));
 
-                    colors.Add(testColor);
+                    colors.Add(tmpColor);
                 }
                 // After a failure the out list keeps the records added before the error, but the
                 // method returns false.

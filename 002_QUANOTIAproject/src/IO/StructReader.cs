@@ -38,12 +38,12 @@ namespace QUANOTIA.project.IO
 
                     if (act == "table")
                     {
-                        Table App   = new Table();
+                        Table table   = new Table();
                         // Skips '=' and the opening quote and drops the closing quote, e.g.
                         // Name="A" gives A.
-                        App.Name    = dat[0].Substring(dat[0].IndexOf("=") + 2, dat[0].Length - dat[0].IndexOf("=") - 3);
-                        App.Comment = dat[1].Substring(dat[1].IndexOf("=") + 2, dat[1].Length - dat[1].IndexOf("=") - 3);
-                        tables.Add(App);
+                        table.Name    = dat[0].Substring(dat[0].IndexOf("=") + 2, dat[0].Length - dat[0].IndexOf("=") - 3);
+                        table.Comment = dat[1].Substring(dat[1].IndexOf("=") + 2, dat[1].Length - dat[1].IndexOf("=") - 3);
+                        tables.Add(table);
                     }
                     else if (act == "column")
                     {
@@ -56,8 +56,8 @@ namespace QUANOTIA.project.IO
                         Column.Length   = Convert.ToUInt32(dat[4].Substring(dat[4].IndexOf("=") + 1));
                         Column.Index    = (Column.ColIndex)Enum.Parse(typeof(Column.ColIndex), dat[5].Substring(dat[5].IndexOf("=") + 1));
                         Column.Attribute= (Column.ColAttribute)Enum.Parse(typeof(Column.ColAttribute), dat[6].Substring(dat[6].IndexOf("=") + 1));
-                        Column.Null     = (dat[7].Contains("true") ? 1 : 0) == 1;
-                        Column.AutoIncrement = (dat[8].Contains("true") ? 1 : 0) == 1;
+                        Column.Null     = dat[7].Contains("true");
+                        Column.AutoIncrement = dat[8].Contains("true");
                         // Field 0 is the position of the owning table in read order.
                         tables[Convert.ToInt16(dat[0].Substring(dat[0].IndexOf("=") + 1))].Columns.Add(Column);
                     }
