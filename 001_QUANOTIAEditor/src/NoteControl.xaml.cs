@@ -85,7 +85,7 @@ namespace QUANOTIA.Editor
             get
             {
                 var current = ((SolidColorBrush)Background).Color;
-                return System.Drawing.Color.FromArgb(current.A, ((SolidColorBrush) Background).Color.R, ((SolidColorBrush) Background).Color.G, ((SolidColorBrush) Background).Color.B);
+                return System.Drawing.Color.FromArgb(current.A, current.R, current.G, current.B);
             }
             set
             {
@@ -93,12 +93,12 @@ namespace QUANOTIA.Editor
                 // Weighted luminance on a 0–255 scale. Pure blue gives 0.0722 × 255 ≈ 18, below
                 // 100, so the text turns white. Light yellow stays well above 100 and keeps black
                 // text.
-                Brush cnt = ((0.2126 * value.R) + (0.7152 * value.G) + (0.0722 * value.B) < 100) ? Brushes.White : Brushes.Black;
-                ContentHeader.Foreground = ContentText.Foreground = cnt;
-                InformationId.Foreground = InformationIdHeader.Foreground = cnt;
-                InformationPriority.Foreground = InformationPriorityHeader.Foreground = cnt;
-                InformationClock.Foreground = InformationClockHeader.Foreground = cnt;
-                DesignLine.Fill = cnt;
+                Brush foreground = ((0.2126 * value.R) + (0.7152 * value.G) + (0.0722 * value.B) < 100) ? Brushes.White : Brushes.Black;
+                ContentHeader.Foreground = ContentText.Foreground = foreground;
+                InformationId.Foreground = InformationIdHeader.Foreground = foreground;
+                InformationPriority.Foreground = InformationPriorityHeader.Foreground = foreground;
+                InformationClock.Foreground = InformationClockHeader.Foreground = foreground;
+                DesignLine.Fill = foreground;
             }
         }
 

@@ -53,10 +53,10 @@ namespace QUANOTIA.icons
             System.Drawing.Bitmap oImage = (System.Drawing.Bitmap)Resources.ResourceManager.GetObject("P_" + Name);
             // An unknown name leaves oImage null, so this call throws.
             IntPtr hBitmap = oImage.GetHbitmap();
-            System.Windows.Media.ImageSource oIImageSouce;
+            System.Windows.Media.ImageSource oImageSource;
             try
             {
-                oIImageSouce = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+                oImageSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
             }
             finally
             {
@@ -66,7 +66,7 @@ namespace QUANOTIA.icons
 
             oImage.Dispose();
 
-            return oIImageSouce;
+            return oImageSource;
         }
 
 
