@@ -42,7 +42,7 @@ namespace QUANOTIA.project
             {
                 // The enum value is used as an index into the combo items, so the item order must
                 // follow Database.Collation. Closing maps the text back with IndexOf.
-                DatabaseDataGridView.Rows.Add(db.Name, db.Comment, (DatabaseDataGridView.Columns[2] as DataGridViewComboBoxColumn).Items[(int)db.CollationTyp].ToString(), "Bearbeiten", "Erstellen");
+                DatabaseDataGridView.Rows.Add(db.Name, db.Comment, CollationColumn.Items[(int)db.CollationTyp].ToString(), "Bearbeiten", "Erstellen");
             }
             // Subscribed only after the initial rows are in, so loading the existing databases
             // does not insert duplicate entries into dbList, nor lose any of them.
@@ -85,7 +85,7 @@ namespace QUANOTIA.project
                 dbList[i].Name = DatabaseDataGridView.Rows[i].Cells[0].Value.ToString();
                 // An empty comment cell is stored as "".
                 dbList[i].Comment = DatabaseDataGridView.Rows[i].Cells[1].Value == null ? "" : DatabaseDataGridView.Rows[i].Cells[1].Value.ToString();
-                dbList[i].CollationTyp = (Database.Collation)(DatabaseDataGridView.Columns[2] as DataGridViewComboBoxColumn).Items.IndexOf(DatabaseDataGridView.Rows[i].Cells[2].Value);
+                dbList[i].CollationTyp = (Database.Collation)CollationColumn.Items.IndexOf(DatabaseDataGridView.Rows[i].Cells[2].Value);
             }
 
             ProjectChangeEventArgs args = new ProjectChangeEventArgs();
@@ -143,7 +143,7 @@ namespace QUANOTIA.project
         {
             // When the user starts typing in the grid's trailing new row, the grid appends another
             // new row at e.RowIndex, so the row just committed is e.RowIndex - 1.
-            DatabaseDataGridView.Rows[e.RowIndex - 1].Cells[2].Value = (DatabaseDataGridView.Columns[2] as DataGridViewComboBoxColumn).Items[0].ToString(); // Wert für die Combobox in der Kodierung-Spalte vergeben
+            DatabaseDataGridView.Rows[e.RowIndex - 1].Cells[2].Value = CollationColumn.Items[0].ToString(); // Wert für die Combobox in der Kodierung-Spalte vergeben
             DatabaseDataGridView.Rows[e.RowIndex - 1].Cells[3].Value = "Bearbeiten"; // Wert für die Button in der Tabellen-Spalte vergeben
             DatabaseDataGridView.Rows[e.RowIndex - 1].Cells[4].Value = "Erstellen"; // Wert für die Button in der SQL-Generierung-Spalte vergeben
 
